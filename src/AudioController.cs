@@ -10,6 +10,8 @@ public class AudioController : MonoBehaviour
 	/// </summary>
 	private void Start ()
 	{
+		// The sources under this object start muted when sound is off.
+		EnableSound(GameEnvironment.IsSoundEnable());
 		GUIToggle[] guiToggle = GetComponentsInChildren<GUIToggle>();
 		
 		foreach(GUIToggle toggle in guiToggle)

@@ -32,6 +32,9 @@ public class EnvironmentController : MonoBehaviour
 		
 		SetupEnvironment();
 		
+		// The selection and the return flag must reach the next scene.
+		DontDestroyOnLoad(gameObject);
+		
 		// Keeps the screen awake for the whole game.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}

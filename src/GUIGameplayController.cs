@@ -267,6 +267,7 @@ public class GUIGameplayController : MonoBehaviour, GUIComponentHandler {
 			
 			break;
 		case States.OnPreviewPhoto:
+			timeController.Pause();
 			previewController.Show();
 			break;
 		case States.OnLevelComplete:

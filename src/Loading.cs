@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Starts the loading animation, then switches scene once the Animation component stops playing.
 /// </summary>
-public class Loading : MonoBehaviour 
+public class Loading : MonoBehaviour, Zenrotor.Application.LoadingBehaviour
 {
 	private enum States : int
 	{
@@ -35,6 +35,14 @@ public class Loading : MonoBehaviour
 		}
 	}
 	
+	
+	/// <summary>
+	/// Plays the loading animation, as the first step of LoadScene does.
+	/// </summary>
+	public void Run (float totalAnimationTime)
+	{
+		GetComponent<GUIEventAnimator>().CallGUIAction("Loading.Anim");
+	}
 	
 	public void LoadScene (string scene)
 	{

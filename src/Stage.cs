@@ -1,0 +1,7 @@
+/// <summary>
+/// A stage of the album: its levels in order.
+/// </summary>
+[System.Serializable]
+public class Stage {
+	public Level[] levels;
+}
