@@ -38,7 +38,7 @@ public class Player
 			}
 			catch (Exception e)
 			{
-				Console.Error.WriteLine(e.Message);
+				Console.Error.WriteLine(e is IndexOutOfRangeException || e is FormatException ? Commands : e.Message);
 			}
 		}
 	}

@@ -275,7 +275,7 @@ namespace UnityEngine
 					copy.SetValue(Clone(array.GetValue(i), map), i);
 				return copy;
 			}
-			if (!value.GetType().IsSerializable)
+			if (!value.GetType().IsDefined(typeof(SerializableAttribute), false))
 				return value;
 			object clone = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(value.GetType());
 			foreach (FieldInfo field in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
