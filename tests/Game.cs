@@ -83,7 +83,10 @@ public class Game
 		{
 			List<string> cells = new List<string>();
 			for (int column = 0; column < size.column; column++)
-				cells.Add(Player.TileAt(row, column).line + "." + Player.TileAt(row, column).column);
+			{
+				MatrixVector2 tile = Player.TileAt(row, column);
+				cells.Add(tile.line + "." + tile.column);
+			}
 			rows[row] = string.Join(" ", cells);
 		}
 		return rows;
@@ -97,7 +100,10 @@ public class Game
 		int[] board = new int[size.line * size.column];
 		for (int row = 0; row < size.line; row++)
 			for (int column = 0; column < size.column; column++)
-				board[row * size.column + column] = Player.TileAt(row, column).line * size.column + Player.TileAt(row, column).column;
+			{
+				MatrixVector2 tile = Player.TileAt(row, column);
+				board[row * size.column + column] = tile.line * size.column + tile.column;
+			}
 		List<string> swipes = new List<string>();
 		for (int depth = 0; !Search(board, size, depth, swipes); depth++)
 			;

@@ -200,6 +200,7 @@ public class JobTests
 		Assert.Contains("toggle Sound off", screen);
 		Assert.Contains("toggle Music off", screen);
 		Assert.Contains("Music.Gameplay (muted)", screen);
+		Assert.Contains("Click (muted)", screen);
 		Assert.DoesNotContain("Music.Gameplay (muted)", game.Do("tap Music", "show"));
 	}
 

@@ -44,6 +44,8 @@ namespace UnityEngine
 				DestroyNow(gameObject);
 			routines.Clear();
 			destroyQueue.Clear();
+			pendingAwake.Clear();
+			deferAwake = 0;
 			nextScene = null;
 			Time.time = 0;
 			Input.Clear();
@@ -153,15 +155,18 @@ namespace UnityEngine
 				behaviours.Add((MonoBehaviour)component);
 				pendingAwake.Add(component);
 				if (deferAwake == 0)
-					EndDefer();
+					Awaken();
 			}
 		}
 
 		private static void EndDefer()
 		{
-			if (--deferAwake > 0)
-				return;
-			deferAwake = 0;
+			if (--deferAwake == 0)
+				Awaken();
+		}
+
+		private static void Awaken()
+		{
 			List<Component> awaking = new List<Component>(pendingAwake);
 			pendingAwake.Clear();
 			foreach (Component component in awaking)
