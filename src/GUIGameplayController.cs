@@ -267,7 +267,6 @@ public class GUIGameplayController : MonoBehaviour, GUIComponentHandler {
 			
 			break;
 		case States.OnPreviewPhoto:
-			timeController.Pause();
 			previewController.Show();
 			break;
 		case States.OnLevelComplete:

@@ -107,7 +107,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void TimerStopsOnPauseAndPreviewAndRestartsFromZero()
+	public void TimerStopsOnPauseAndRestartsFromZero()
 	{
 		Game game = new Game().ToMenu().IntoLevel(0, 0);
 		TimeController time = Game.Find<TimeController>();
@@ -118,10 +118,7 @@ public class JobTests
 		Assert.True(time.GetTotalTime() - played < 0.1f);
 		game.Do("key escape", "wait 1");
 		Assert.True(time.GetTotalTime() - played > 1);
-		played = time.GetTotalTime();
-		game.Do("tap Button_Preview", "wait 2");
-		Assert.True(time.GetTotalTime() - played < 0.1f);
-		game.Do("tap Button_Preview", "tap Pause", "tap Restart");
+		game.Do("tap Pause", "tap Restart");
 		Assert.True(time.GetTotalTime() < 0.6f);
 	}
 

@@ -133,9 +133,7 @@ namespace UnityEngine
 
 	public enum ScaleMode
 	{
-		StretchToFill,
-		ScaleAndCrop,
-		ScaleToFit
+		StretchToFill
 	}
 
 	public class GUITexture : Behaviour

@@ -170,7 +170,7 @@ namespace UnityEngine
 					received = true;
 				}
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
 	}
@@ -215,16 +215,6 @@ namespace UnityEngine
 					found.Add((T)(object)component);
 			for (int i = 0; i < transform.childCount; i++)
 				Collect(transform.GetChild(i), found);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			gameObject.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			gameObject.SendMessage(methodName, value, options);
 		}
 
 		public Animation animation
@@ -315,8 +305,7 @@ namespace UnityEngine
 
 	public enum SendMessageOptions
 	{
-		RequireReceiver,
-		DontRequireReceiver
+		RequireReceiver
 	}
 
 	public class WaitForSeconds

@@ -4,7 +4,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		// Half the height of the view, in world units.
 		public float orthographicSize = 5;
 
@@ -110,11 +109,6 @@ namespace UnityEngine
 				instanced = true;
 				return sharedMaterial;
 			}
-			set
-			{
-				sharedMaterial = value;
-				instanced = true;
-			}
 		}
 	}
 
@@ -143,13 +137,8 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public int width;
-		public int height;
-
 		public Texture2D(int width, int height)
 		{
-			this.width = width;
-			this.height = height;
 		}
 	}
 
