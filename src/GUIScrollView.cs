@@ -62,7 +62,8 @@ public class GUIScrollView : GUIContainer
 			}
 		}
 		
-		if(isEnable)
+		// OnGUI runs for several events a frame; the slide is applied once, on Repaint.
+		if(isEnable && Event.current.type == EventType.Repaint)
 		{
 			scrollPosition = DetectSlide(scrollPosition);
 			UpdateChildrenPositions();

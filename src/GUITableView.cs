@@ -122,26 +122,26 @@ public class GUITableView : GUIContainer
 			switch (internalAnchor) 
 			{
 				case GUIComponent.AnchorType.Center:
-					// With 2 columns of 30 and a margin of 5: (100 - 60) / 2 - 5 = 15.
-					initialPosition.x = (100 - denormalizedViewSize.x) / 2 - (columns - 1) * this.horizontalMargin;
-					initialPosition.y = (100 - denormalizedViewSize.y) / 2 - (rows - 1) * this.verticalMargin;						
+					// With 2 columns of 30 and a margin of 5: (100 - 60 - 5) / 2 = 17.5.
+					initialPosition.x = (100 - denormalizedViewSize.x - (columns - 1) * this.horizontalMargin) / 2;
+					initialPosition.y = (100 - denormalizedViewSize.y - (rows - 1) * this.verticalMargin) / 2;						
 					break;
 				
 				case GUIComponent.AnchorType.Top:					
-					initialPosition.x = (100 - denormalizedViewSize.x) / 2 - (columns - 1) * this.horizontalMargin;
+					initialPosition.x = (100 - denormalizedViewSize.x - (columns - 1) * this.horizontalMargin) / 2;
 					break;
 				
 				case GUIComponent.AnchorType.Left:
-					initialPosition.y = (100 - denormalizedViewSize.y) / 2 - (rows - 1) * this.verticalMargin;
+					initialPosition.y = (100 - denormalizedViewSize.y - (rows - 1) * this.verticalMargin) / 2;
 					break;
 				
 				case GUIComponent.AnchorType.Right:
 					initialPosition.x = 100 - denormalizedViewSize.x - (columns - 1) * this.horizontalMargin;
-					initialPosition.y = (100 - denormalizedViewSize.y) / 2 - (rows - 1) * this.verticalMargin;
+					initialPosition.y = (100 - denormalizedViewSize.y - (rows - 1) * this.verticalMargin) / 2;
 					break;
 				
 				case GUIComponent.AnchorType.Bottom:
-					initialPosition.x = (100 - denormalizedViewSize.x) / 2 - (columns - 1) * this.horizontalMargin;
+					initialPosition.x = (100 - denormalizedViewSize.x - (columns - 1) * this.horizontalMargin) / 2;
 					initialPosition.y = 100 - denormalizedViewSize.y - (rows - 1) * this.verticalMargin;
 					break;	
 				

@@ -26,8 +26,9 @@ public class GameApplication : MonoBehaviour
 	static IEnumerator LoadWithAnimation (string levelName, Zenrotor.Application.LoadingBehaviour animationBehaviour)
 	{
 		animationBehaviour.Run(500.0f);
-		// The scene switches only after this full wait, whatever the animation length.
-		yield return new WaitForSeconds(500.0f);
+		// Run takes the length in milliseconds, as the GUI actions' length does; the scene switches
+		// once it has passed.
+		yield return new WaitForSeconds(500.0f / 1000);
 		Application.LoadLevel(levelName);
 	}
 }

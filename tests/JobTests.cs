@@ -64,6 +64,9 @@ public class JobTests
 		Assert.Contains("texture Lock", screen);
 		Assert.Equal(2, Game.Count(screen, "Star.Gold"));
 		Assert.Equal(1, Game.Count(screen, "Star.Silver"));
+		// The two tiles and the margin between them sit in the middle of the 800-wide screen.
+		Rect second = Game.Drawn("Photos/stage0_level1");
+		Assert.Equal(800 - second.x - second.width, Game.Drawn("Photos/stage0_level0").x, 1);
 		screen = game.Do("tap Back", "show");
 		Assert.Contains("button 0 ", screen);
 		Assert.DoesNotContain("Play", screen);
@@ -206,9 +209,9 @@ public class JobTests
 	{
 		Game game = new Game().ToMenu();
 		new GameObject("App").AddComponent<GameApplication>().LoadLevel("scene_gameplay", Game.Find<Loading>());
-		Assert.Contains("\"Loading\"", game.Do("wait 1", "show"));
+		Assert.Contains("\"Loading\"", game.Do("wait 0.3", "show"));
 		Assert.Equal("scene_mainmenu", Application.loadedLevelName);
-		game.Do("wait 500");
+		game.Do("wait 0.3");
 		Assert.Equal("scene_gameplay", Application.loadedLevelName);
 		new GameObject("App").AddComponent<GameApplication>().LoadLevel("scene_mainmenu", null);
 		game.Do("wait 0.02");

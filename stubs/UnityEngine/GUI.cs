@@ -16,6 +16,18 @@ namespace UnityEngine
 		public GUIContent content;
 	}
 
+	public enum EventType
+	{
+		Repaint
+	}
+
+	// The host runs OnGUI once a frame, as the Repaint event.
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUI
 	{
 		public static Color color = Color.white;
