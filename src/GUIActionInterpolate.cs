@@ -5,16 +5,16 @@ using System;
 public abstract class GUIActionInterpolate : GUIAction {
 
 	public AnimationCurve normalizedCurve; //curva normalizada com valor no eixo Y entre 0 e 1
-	public bool usePredefinedInterpolationType; //true se o tipo de interpola&#231;&#227;o vai ser utilizado
-	public InterpolationType interpolationType; //tipo de interpola&#231;&#227;o pre definido
-	public float length = 1000; //dura&#231;&#227;o da anima&#231;&#227;o
+	public bool usePredefinedInterpolationType; //true se o tipo de interpolação vai ser utilizado
+	public InterpolationType interpolationType; //tipo de interpolação pre definido
+	public float length = 1000; //duração da animação
 	protected AnimationClip clip;
 
 	void Start() {
 		SetupInterpolation ();
 	}
 
-	//executa anima&#231;&#227;o
+	//executa animação
 	public override void Run() {
 		// Plays the ".interpolatesize" clip name; the subclasses override Run with their own clip
 		// names.

@@ -5,12 +5,12 @@ public class GUIActionInterpolateColor : GUIActionInterpolate {
 	public Color fromColor = new Color(0f, 0f, 0f, 0f);
 	public Color toColor = Color.white;
 
-	//executa interpola&#231;&#227;o de cor
+	//executa interpolação de cor
 	public override void Run() {
 		animation.Play (id + ".interpolatecolor");
 	}
 
-	//calcula as curvas utilizadas na interpola&#231;&#227;o de acordo com o valor passado
+	//calcula as curvas utilizadas na interpolação de acordo com o valor passado
 	public override void SetupInterpolation() {
 		SetupAnimation ();
 		clip.ClearCurves ();

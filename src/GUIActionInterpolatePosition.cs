@@ -5,12 +5,12 @@ public class GUIActionInterpolatePosition : GUIActionInterpolate {
 	public Vector2 fromPosition = Vector2.zero;
 	public Vector2 toPosition = Vector2.zero;
 
-	//executa interpola&#231;&#227;o de posi&#231;&#227;o
+	//executa interpolação de posição
 	public override void Run() {
 		animation.Play (id + ".interpolateposition");
 	}
 
-	//calcula as curvas utilizadas na interpola&#231;&#227;o
+	//calcula as curvas utilizadas na interpolação
 	public override void SetupInterpolation() {
 		SetupAnimation ();
 		clip.ClearCurves ();

@@ -6,12 +6,12 @@ public class GUIActionInterpolateSize : GUIActionInterpolate {
 	public Vector2 fromSize = Vector2.zero;
 	public Vector2 toSize = Vector2.zero;
 
-	//executa interpola&#231;&#227;o de tamanho
+	//executa interpolação de tamanho
 	public override void Run() {
 		animation.Play(id + ".interpolatesize");
 	}
 
-	//calcula as curvas utilizadas na interpola&#231;&#227;o
+	//calcula as curvas utilizadas na interpolação
 	public override void SetupInterpolation ()
 	{
 		SetupAnimation ();

@@ -9,7 +9,7 @@ public class GUIActionPlayTextureClip : GUIAction {
 		component = GetComponent<GUITextureClip> ();
 	}
 
-	//re-inicia anima&#231;&#227;o e reproduz o textureclip
+	//re-inicia animação e reproduz o textureclip
 	public override void Run() {
 		if (component != null) {
 			// Restarting first makes every run begin from the first frame.

@@ -11,7 +11,7 @@ public class GUIActionSetButtonEnable : GUIAction {
 		component = GetComponent<GUIButton> ();
 	}
 
-	//Seta habilita&#231;&#227;o do bot&#227;o atachado
+	//Seta habilitação do botão atachado
 	public override void Run() {
 		if (component != null) {
 			component.isEnable = enable;

@@ -10,7 +10,7 @@ public class GUIActionSetPosition : GUIAction {
 		component = GetComponent<GUIComponent> ();
 	}
 
-	//Seta posi&#231;&#227;o do componente atachado
+	//Seta posição do componente atachado
 	public override void Run() {
 		if (component != null) {
 			// Units are the component's rect units, percentages unless it uses aspect-independent

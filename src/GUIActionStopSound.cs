@@ -13,7 +13,7 @@ public class GUIActionStopSound : GUIAction {
 		originalVolume = audio.volume;
 	}
 
-	//para o som atachado &#224; classe
+	//para o som atachado à classe
 	public override void Run() {
 		// Calls made while a fade is running are ignored.
 		if (!isStopping) {

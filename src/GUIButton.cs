@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //classe que representa um botao com interface personalizada
-//esta classe possui os estilos de botao padr&#227;o do unity,
+//esta classe possui os estilos de botao padrão do unity,
 //porem e altamente customizavel
 [ExecuteInEditMode]
 [System.Serializable]
@@ -13,7 +13,7 @@ public class GUIButton : GUIComponent {
 	public bool useCustomStyle = true;
 	public bool isEnable = true;
 
-	//pinta bot&#227;o no gui
+	//pinta botão no gui
 	public override void Paint() {
 		if (isVisible) {
 			// The Begin and End calls must stay paired so GUI.color is restored for the components

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//classe que representa um componente de interface grafica gen&#233;rico
+//classe que representa um componente de interface grafica genérico
 [ExecuteInEditMode]
 [System.Serializable]
 public abstract class GUIComponent : MonoBehaviour, System.IComparable {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GUIEventAnimator : MonoBehaviour {
 
-	//chama m&#233;todo Run() da interface GUIAction que possui o id desejado
+	//chama método Run() da interface GUIAction que possui o id desejado
 	public void CallGUIAction(string guiActionId) {
 		// Every matching action in the hierarchy runs, so duplicate ids all fire.
 		GUIAction[] actions = GetComponentsInChildren<GUIAction> ();
