@@ -31,7 +31,7 @@ public class Matrix {
 			// Once one row or column has shifted more than half its length, the shift is moved to
 			// the other axis instead, since further shifts in the same direction would start to
 			// undo the scramble.
-			if(IsGoodMove(ref verifyVector, position)){
+			if(IsPastHalfLength(ref verifyVector, position)){
 				direction = GetOtherDirection(direction);
 				verifyVector = NewVerifyVector(direction, sizeMatrix);
 				
@@ -87,7 +87,7 @@ public class Matrix {
 			verifyVector[position] -= 1;
 	}
 	
-	private static bool IsGoodMove(ref int[] verifyVector, int position){
+	private static bool IsPastHalfLength(ref int[] verifyVector, int position){
 		// For length 4, a net shift above 2 counts, i.e. 3 or more.
 		return (Mathf.Abs(verifyVector[position]) > (verifyVector.Length / 2f));
 	}
